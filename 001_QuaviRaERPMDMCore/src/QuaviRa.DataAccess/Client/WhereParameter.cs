@@ -1,0 +1,9 @@
+namespace QuaviRa.DataAccess.Client
+{
+    public class WhereParameter
+    {
+        public string Name { get; set; }
+
+        public object Value { get; set; }
+    }
+}
