@@ -213,7 +213,7 @@ namespace QuaviRa.ERP.MDM.WCF
         public DataTable GetData(string objType, string where = null, WhereParameter[] whereArguments = null, string sort = null, int pageSize= 0, int pageIndex = 0)
         {
             _client.LogInfo(_AssemblyName, _ClassName, "GetData", "Liste toutes les données d'une table de référence");
-            return _client.GetDataTable(objType, where, whereArguments, sort, pageSize, pageIndex);
+            return _client.GetDataTable(GetObjectTypeByName(objType).TableName, where, whereArguments, sort, pageSize, pageIndex);
         }
         public void Delete(string objType, Guid Id, string userLogin)
         {

@@ -164,7 +164,11 @@ namespace QuaviRa.ERP.MDM.Data
                                 ForeignKeyRelation = attribute.ForeignKeyRelation,
                                 IsListable = attribute.IsListable,
                                 ListColumnIndex = attribute.ListColumnIndex,
-                                IsEditable = attribute.IsEditable
+                                IsEditable = attribute.IsEditable,
+                                IsRequired = attribute.IsRequired,
+                                MaxLength = attribute.MaxLength,
+                                IsComputed = attribute.IsComputed,
+                                ComputedExpression = attribute.ComputedExpression
                             });
                         db.SubmitChanges();
                     }
@@ -377,6 +381,10 @@ namespace QuaviRa.ERP.MDM.Data
                 xEntry.IsListable = attribute.IsListable;
                 xEntry.ListColumnIndex = attribute.ListColumnIndex;
                 xEntry.IsEditable = attribute.IsEditable;
+                xEntry.IsRequired = attribute.IsRequired;
+                xEntry.MaxLength = attribute.MaxLength;
+                xEntry.IsComputed = attribute.IsComputed;
+                xEntry.ComputedExpression = attribute.ComputedExpression;
                 db.SubmitChanges();
             }
         }
