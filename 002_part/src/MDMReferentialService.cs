@@ -5,9 +5,11 @@ using QuaviRa.ERP.MDM.Models;
 using System;
 using System.Data;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Linq;
 using System.Reflection;
 using System.ServiceModel;
+using System.Text.RegularExpressions;
 
 
 namespace QuaviRa.ERP.MDM.WCF
@@ -69,6 +71,8 @@ namespace QuaviRa.ERP.MDM.WCF
         
         static readonly string _AssemblyName = "QuaviRa.ERP.MDM.WCF";
         static readonly string _ClassName = "QuaviRa.ERP.MDM.WCF.MDMReferentialService";
+        static readonly string[] _TriggerAssemblies = (ConfigurationManager.AppSettings["TriggerAssemblies"] ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+        static readonly string[] _ClauseKeywords = { "AND", "OR", "NOT", "LIKE", "IN", "IS", "NULL", "BETWEEN", "ASC", "DESC" };
 
         public void InitializeSession(MDMOrganizationSetting settings)
         {
@@ -166,6 +170,10 @@ namespace QuaviRa.ERP.MDM.WCF
         private void callTrigger(string trigger, Guid objId, List<AttributeValueModel> values)
         {
             var parts = trigger.Split(';');
+            if (!_TriggerAssemblies.Contains(parts[0], StringComparer.OrdinalIgnoreCase))
+            {
+                throw new UnauthorizedAccessException("Le trigger " + trigger + " n'est pas dans un assembly autorisé (TriggerAssemblies)");
+            }
             var assembly = Assembly.Load(parts[0]);
             var type = assembly.GetType(parts[1]);
             var instance = Activator.CreateInstance(type);
@@ -213,7 +221,22 @@ namespace QuaviRa.ERP.MDM.WCF
         public DataTable GetData(string objType, string where = null, WhereParameter[] whereArguments = null, string sort = null, int pageSize= 0, int pageIndex = 0)
         {
             _client.LogInfo(_AssemblyName, _ClassName, "GetData", "Liste toutes les données d'une table de référence");
-            return _client.GetDataTable(GetObjectTypeByName(objType).TableName, where, whereArguments, sort, pageSize, pageIndex);
+            var obj = GetObjectTypeByName(objType);
+            var columns = _client.GetDataTable(obj.TableName, "1 = 0", null, null, 0, 0).Columns;
+            if (!isClauseOfColumns(where, columns) || !isClauseOfColumns(sort, columns))
+            {
+                throw new ArgumentException("Le filtre et le tri ne peuvent nommer que les colonnes de " + obj.TableName + " et les paramètres @p0, @p1... : " + where + " / " + sort);
+            }
+            return _client.GetDataTable(obj.TableName, where, whereArguments, sort, pageSize, pageIndex);
+        }
+        /// <summary>
+        /// Whether a client's where or sort clause holds only the table's columns, parameters @p0, @p1..., numbers, comparisons and _ClauseKeywords
+        /// </summary>
+        private static bool isClauseOfColumns(string clause, DataColumnCollection columns)
+        {
+            var tokens = Regex.Matches(clause ?? "", @"@p\d+|\d+|(\w+)|[\s=<>!(),]").Cast<Match>().ToList();
+            return tokens.Sum(x => x.Length) == (clause ?? "").Length
+                && tokens.All(x => !x.Groups[1].Success || columns.Contains(x.Value) || _ClauseKeywords.Contains(x.Value.ToUpperInvariant()));
         }
         public void Delete(string objType, Guid Id, string userLogin)
         {

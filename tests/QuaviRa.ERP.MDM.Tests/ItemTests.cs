@@ -73,6 +73,7 @@ namespace QuaviRa.ERP.MDM.Tests
 
             Assert.Equal(new[] { "C", "B", "A" }, column(_service.GetData(obj.Name, "Name = @p0", where, "Code DESC"), "Code"));
             Assert.Equal(new[] { "A" }, column(_service.GetData(obj.Name, "Name = @p0", where, "Code DESC", 2, 1), "Code"));
+            Assert.Throws<FaultException<ExceptionDetail>>(() => _service.GetData(obj.Name, "Name = '" + tag + "'"));
         }
 
         [Fact]
@@ -105,7 +106,7 @@ namespace QuaviRa.ERP.MDM.Tests
         }
 
         [Fact]
-        public void Trigger_naming_a_missing_method_raises_EndpointNotFoundException()
+        public void Trigger_naming_a_missing_method_or_an_assembly_not_allowed_is_refused()
         {
             var service = new MDMReferentialService();
             service.InitializeSession(_fixture.Organization);
@@ -114,6 +115,10 @@ namespace QuaviRa.ERP.MDM.Tests
             service.CreateObjectIfNotExists(obj, "tester");
 
             Assert.Throws<EndpointNotFoundException>(() => service.InsertItem(obj.Name, Guid.NewGuid(), values("PT", "Portugal"), "tester"));
+            obj = ServiceFixture.NewObject();
+            obj.TriggerOnInsert = "mscorlib;System.Collections.Hashtable;Add";
+            service.CreateObjectIfNotExists(obj, "tester");
+            Assert.Throws<UnauthorizedAccessException>(() => service.InsertItem(obj.Name, Guid.NewGuid(), values("GR", "Greece"), "tester"));
         }
     }
 }
