@@ -13,9 +13,9 @@ namespace QuaviRa.ERP.MDM.Data
         // dependency injection for use of data access client
         private IDataAccessClient _client;
 
-        public SchemaRepository(IDataAccessClient _client)
+        public SchemaRepository(IDataAccessClient client)
         {
-            this._client = _client;
+            _client = client;
         }
 
 
@@ -30,8 +30,7 @@ namespace QuaviRa.ERP.MDM.Data
         {
             using (MDMDbDataContext db = new MDMDbDataContext())
             {
-                bool result =  db.ObjectEntries.FirstOrDefault(x => x.Name == name) != null;
-                return result;
+                return db.ObjectEntries.FirstOrDefault(x => x.Name == name) != null;
             }
         }
         /// <summary>

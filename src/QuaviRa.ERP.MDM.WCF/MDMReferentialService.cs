@@ -128,8 +128,7 @@ namespace QuaviRa.ERP.MDM.WCF
         public List<TranslationLanguageModel> GetLanguages()
         {
             var repo = new SchemaRepository(_client);
-            var list = repo.GetLanguages();
-            return list;
+            return repo.GetLanguages();
         }
         public ObjectEntryModel GetObjectTypeByName(string name)
         {
