@@ -213,7 +213,7 @@ namespace QuaviRa.ERP.MDM.WCF
         }
         public DataTable ListAllItems(string objType)
         {
-            _client.LogInfo(_AssemblyName, _ClassName, "UpdateItem", "Liste toutes les données d'une table de référence");
+            _client.LogInfo(_AssemblyName, _ClassName, "ListAllItems", "Liste toutes les données d'une table de référence");
             var obj = GetObjectTypeByName(objType);
             return _client.GetDataTable(obj.TableName);
         }
@@ -278,7 +278,7 @@ namespace QuaviRa.ERP.MDM.WCF
         public void AddAttributeTranslation(AttributeTranslationModel atm, string userIdentity)
         {
             var repo = new SchemaRepository(_client);
-            _client.LogInfo(_AssemblyName, _ClassName, "AddObjectTranslation", atm.Language + "/" + atm.FormLabel);
+            _client.LogInfo(_AssemblyName, _ClassName, "AddAttributeTranslation", atm.Language + "/" + atm.FormLabel);
             repo.AddAttributeTranslation(atm, userIdentity);
         }
         public void UpdateAttribute(AttributeEntryModel attribute, string userIdentity)
